@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Splash : MonoBehaviour {	
+		
+	void Awake () {	
+	}
+		
+	void Start () {	
+		Invoke("LoadScene", 2f);
+	}
+	
+	void LoadScene(){
+		Debug.Log("start Load scene");
+		if (Application.loadedLevelName == "SplashScene")
+		{
+			Lean.LeanLocalization.Instance.SetLanguage("English");
+			string language = "English";
+			Debug.Log("mainmenu launch");
+			MountainRideMemoryHandler.SetLanguageSelected(language);
+			Application.LoadLevel ("MainMenu");
+		}
+		else
+		{	
+			Lean.LeanLocalization.Instance.SetLanguage("English");
+			string language = "English";
+			MountainRideMemoryHandler.SetLanguageSelected(language);
+			Debug.Log("Splash launch");
+			Application.LoadLevel ("SplashScene");
+		}
+	}
+}

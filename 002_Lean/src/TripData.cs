@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class TripData : MonoBehaviour {
+	public int[] tripValue;
+}
