@@ -122,7 +122,8 @@ namespace UnityEngine
 			if (pendingLevel != null) LoadPending();
 		}
 
-		static void RunStarts()
+		// Starts of the scripts that are due one, as before the next Update.
+		public static void RunStarts()
 		{
 			for (var pending = behaviours.Where(b => !b.started && Runs(b)).ToList(); pending.Count > 0;
 				pending = behaviours.Where(b => !b.started && Runs(b)).ToList())
@@ -180,6 +181,8 @@ namespace UnityEngine
 		{
 			if (statics == null)
 			{
+				foreach (var a in System.AppDomain.CurrentDomain.GetAssemblies().ToList())
+					foreach (var r in a.GetReferencedAssemblies()) System.Reflection.Assembly.Load(r);
 				var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
 				statics = System.AppDomain.CurrentDomain.GetAssemblies()
 					.Where(a => a.GetReferencedAssemblies().Any(r => r.Name == "UnityEngine"))
