@@ -230,8 +230,7 @@ public class MenuTests
 		Fresh();
 		LoadingScreen.loadSceneName = "MainMenu";
 		Run("load LoadingScene");
-		var wait = Find("PleaseWait");
-		Run("frames 1");
+		var wait = Commands.Object("PleaseWait");
 		Assert.False(wait.activeSelf);
 		var animator = Find("LoadingImage").GetComponent<Animator>();
 		Assert.Equal("LoadingOther", ((AnimatorOverrideController)animator.runtimeAnimatorController)["LoadingAnimation"].name);

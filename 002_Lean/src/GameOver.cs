@@ -119,6 +119,7 @@ public class GameOver : MonoBehaviour {
 			respawnText.text = "请等待...";
 
 			#if UNITY_ANDROID || UNITY_IPHONE
+			com.brirevio.ad.BrireVioAds.getInstance().setListener(transform.name);
 			com.brirevio.ad.BrireVioAds.getInstance().loadVideoAds(1);
 			com.brirevio.ad.BrireVioAds.getInstance().videoAds();	//VIDEO ADS
 			#endif 

@@ -92,6 +92,7 @@ public class UI_Script : MonoBehaviour {
 		increaseHealthShow = false;
 		healthIncreasePrefab.SetActive(false);
 		respawnText.text = "请等待...";
+		com.brirevio.ad.BrireVioAds.getInstance().setListener(transform.name);
 		com.brirevio.ad.BrireVioAds.getInstance().loadVideoAds (2);
 		com.brirevio.ad.BrireVioAds.getInstance().videoAds();
 		Debug.Log("Reward video shown");

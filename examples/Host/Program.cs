@@ -81,7 +81,7 @@ public static class Commands
 				foreach (var p in PlayerPrefs.All) Print(p.Key + " = " + p.Value);
 				break;
 			case "scene": Print("scene " + Application.loadedLevelName); break;
-			case "load": Application.LoadLevel(a[1]); Frames(1); break;
+			case "load": Application.LoadLevel(a[1]); Frames(1); Engine.RunStarts(); break;
 			case "quit": Engine.QuitRequested = true; break;
 			default: Print("error: unknown command " + a[0]); break;
 		}
@@ -90,9 +90,10 @@ public static class Commands
 	static float F(string s) { return float.Parse(s, C); }
 	static void Print(string s) { Debug.Log(s); }
 
+	// The active object of that name, else an inactive one.
 	public static GameObject Object(string name)
 	{
-		return GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+		return GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no object " + name);
 	}
 
 	static void Press(string name)
@@ -101,16 +102,18 @@ public static class Commands
 		Input.Release(name); Frames(1);
 	}
 
-	// The screen point of a collider through the first camera whose ray hits it first.
-	public static Vector2 ScreenPoint(string name)
+	// The screen point of a collider named so, lifted by up x its half height, through the first
+	// camera whose ray hits it first.
+	public static Vector2 ScreenPoint(string name, float up = 0)
 	{
-		var target = Object(name).GetComponent<Collider>() ?? throw new ArgumentException(name + " has no collider");
-		foreach (var cam in Engine.Objects.SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled))
-		{
-			var p = cam.WorldToScreenPoint(target.transform.position);
-			bool onScreen = p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
-			if (onScreen && Physics.Raycast(cam.ScreenPointToRay(p), out var hit) && hit.collider == target) return p;
-		}
+		var cameras = Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToList();
+		foreach (var target in Engine.Objects.Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c != null))
+			foreach (var cam in cameras)
+			{
+				var p = cam.WorldToScreenPoint(target.transform.position + cam.transform.up * (up * Vector3.Scale(target.size, target.transform.lossyScale).y / 2));
+				bool onScreen = p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+				if (onScreen && Physics.Raycast(cam.ScreenPointToRay(p), out var hit) && hit.collider == target) return p;
+			}
 		throw new ArgumentException("no camera sees " + name);
 	}
 
@@ -135,9 +138,9 @@ public static class Commands
 	static void Tap(string name)
 	{
 		var p = ScreenPoint(name);
-		var target = Object(name);
 		Touches(p, TouchPhase.Began);
 		Touches(p, TouchPhase.Ended);
+		var target = GameObject.Find(name);
 		if (target) target.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -149,9 +152,10 @@ public static class Commands
 		Touches(p, TouchPhase.Ended);
 	}
 
+	// A drag begins halfway between the centre and the top of NAME, as a finger on a wheel's rim.
 	static void Drag(string name, float dx, float dy)
 	{
-		var p = ScreenPoint(name);
+		var p = ScreenPoint(name, 0.5f);
 		var step = new Vector2(dx / 10, dy / 10);
 		Touches(p, TouchPhase.Began);
 		for (int i = 0; i < 10; i++) { p += step; Touches(p, TouchPhase.Moved); }
@@ -206,7 +210,7 @@ public static class Commands
 			Frames(1);
 		}
 		var now = field != null ? field.GetValue(owner) : prop.GetValue(owner);
-		Print(target + " = " + (now is Array arr ? string.Join(", ", arr.Cast<object>()) : now));
+		Print(target + " = " + (now is System.Collections.IEnumerable list && !(now is string) ? string.Join(", ", list.Cast<object>()) : now));
 	}
 
 	static object Convert(string value, Type type)

@@ -27,7 +27,8 @@ namespace UnityEngine
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static void Register(MonoBehaviour mb) { behaviours.Add(mb); }
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.live).ToList(); }
-		public static IEnumerable<GameObject> Objects { get { return Live(); } }
+		// The scene's objects, active or not.
+		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => !g.destroyed && !g.asset).ToList(); } }
 
 		public static void RegisterScene(string name, System.Action build) { scenes.Add((name, build)); }
 		public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }

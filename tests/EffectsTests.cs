@@ -1,0 +1,138 @@
+// E1-E4: the 001 effects on the bus, in the storm, in the LightningGun scene and on the water.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static DriveTests;
+
+public class EffectsTests
+{
+	static Rigidbody Body { get { return GameObject.FindWithTag("Bus").GetComponent<Rigidbody>(); } }
+	static List<GameObject> Named(string name) { return Engine.Objects.Where(g => g.name == name).ToList(); }
+	static int Children(GameObject go, string name) { return go.GetComponentsInChildren<Transform>().Count(t => t.name == name); }
+
+	// One fixed step (a 0.02 s frame) with the body's kept force sum cleared first.
+	static Vector3 StepForce()
+	{
+		Body.forceSum = Vector3.zero;
+		Engine.Tick(0.02f);
+		return Body.forceSum;
+	}
+
+	[Fact]
+	public void E1_AntiRollPushesTheGroundedWheelOfAnAxleWithAnAirborneOne()
+	{
+		Drive();
+		Assert.Equal(Vector3.zero, StepForce());
+		// Left wheels on the road's edge (travel 0), right wheels over the gap (travel 1): 5000 up on each axle's left wheel.
+		Run("move Bus 10.5 0 -20");
+		// The airborne right wheels get none, or the sum would be 0.
+		Assert.Equal(10000, StepForce().y, 1);
+	}
+
+	[Fact]
+	public void E2_StormDropsBoltsToTheGroundWithSoundLightsAndGlow()
+	{
+		Random.InitState(4);
+		Drive();
+		RainAtNight();
+		var cloud = GameObject.FindWithTag("Bus").GetComponentInChildren<ThunderCloud>();
+		GameObject bolt = null;
+		for (int i = 0; i < 200 && bolt == null; i++) { Run("frames 1"); bolt = Named("Thunderbolt(Clone)").FirstOrDefault(); }
+		Run("frames 1");
+		var script = bolt.GetComponent<Thunderbolt>();
+		Assert.Equal((cloud.width, cloud.maxDistance, cloud.timeOut, 30f), (script.width, script.maxDistance, script.timeOut, bolt.transform.position.y));
+		Assert.InRange(bolt.transform.position.x, -8, 8);
+		Assert.InRange(bolt.transform.position.z, -8, 8);
+		Assert.Equal(32, script.dis);
+
+		var points = bolt.GetComponent<LineRenderer>().positions;
+		Assert.True(points.Last().y <= -32 && points.Take(points.Count - 1).All(p => p.y > -32));
+		float y = 0, drop = 0;
+		int lights = 0;
+		foreach (var p in points)
+		{
+			Assert.InRange(p.y - y, -3.5f, -1.5f);
+			drop += p.y - y; y = p.y;
+			if (drop < -20) { lights++; drop = 0; }
+		}
+		Assert.Equal(lights, Children(bolt, "LightningLight(Clone)"));
+		Assert.Equal(points.Count, bolt.GetComponent<ParticleEmitter>().particleCount);
+
+		var sound = Named("ThunderSound(Clone)").Single(s => s.transform.position == bolt.transform.position).GetComponent<AudioSource>();
+		float delay = Vector3.Distance(GameObject.FindWithTag("MainCamera").transform.position, sound.transform.position) / 340.29f;
+		Assert.False(sound.isPlaying);
+		Run("wait " + (delay + 0.05f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Assert.True(sound.isPlaying);
+		Run("wait 0.5");
+		Assert.False(bolt != null);
+		Run("wait 3");
+		Assert.False(sound != null);
+	}
+
+	[Fact]
+	public void E3_LightningGunBeamsReachTheWallSparkLightGlowAndToggle()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		Run("load LightningGun", "frames 10");
+		Assert.Contains("Click to turn lightning gun on and off", GUI.labels);
+		GameObject beam1 = Find("Beam1"), beam2 = Find("Beam2");
+		// Beam1 hits the wall 9.5 ahead: round(9.5 + 1.5) points; Beam2 misses: maxDistance.
+		Assert.Equal((11, 30), (beam1.GetComponent<LineRenderer>().positions.Count, beam2.GetComponent<LineRenderer>().positions.Count));
+		Assert.Equal((11, 30), (beam1.GetComponent<ParticleEmitter>().particleCount, beam2.GetComponent<ParticleEmitter>().particleCount));
+		Assert.Equal((1, 5), (Children(beam1, "LightningLight(Clone)"), Children(beam2, "LightningLight(Clone)")));
+
+		var sparks = new List<string>();
+		bool moved = false;
+		for (int i = 0; i < 6; i++)
+		{
+			var before = beam2.GetComponent<LineRenderer>().positions.ToList();
+			var last = Named("Spark(Clone)");
+			Engine.Tick(0.02f);
+			Assert.All(last, s => Assert.False(s != null));
+			sparks.AddRange(Named("Spark(Clone)").Select(s => s.transform.parent.name));
+			moved |= !before.SequenceEqual(beam2.GetComponent<LineRenderer>().positions);
+		}
+		Assert.True(moved && sparks.Count > 0);
+		Assert.Subset(new HashSet<string> { "Beam1", "Beam2" }, sparks.ToHashSet());
+
+		Run("button Fire1");
+		Assert.False(beam1.activeSelf || beam2.activeSelf);
+		Run("button Fire1");
+		Assert.True(beam1.activeSelf && beam2.activeSelf);
+
+		beam1.SendMessage("OnBecameInvisible");
+		beam2.GetComponent<Lightning>().runWhileOutOfSight = true;
+		beam2.SendMessage("OnBecameInvisible");
+		Assert.Equal((false, true), (beam1.GetComponent<Lightning>().enabled, beam2.GetComponent<Lightning>().enabled));
+		beam1.SendMessage("OnBecameVisible");
+		Assert.True(beam1.GetComponent<Lightning>().enabled);
+	}
+
+	[Fact]
+	public void E4_WaterTextureScrollsWithTime()
+	{
+		Drive();
+		Run("frames 5");
+		var offset = Find("Water").GetComponent<Renderer>().material.mainTextureOffset;
+		Assert.Equal(new Vector2(Time.time * 0.1f, Time.time * 0.05f), offset);
+	}
+
+	[Fact]
+	public void BoltPointCountFollowsItsRaycast()
+	{
+		Drive();
+		var prefab = GameObject.FindWithTag("Bus").GetComponentInChildren<ThunderCloud>().thunderbolt;
+		// Above the road at 50: dis 52; above open ground: maxDistance 120.
+		foreach (var (x, dis) in new[] { (0f, 52), (200f, 120) })
+		{
+			var bolt = (Transform)Object.Instantiate(prefab, new Vector3(x, 50, 0), Quaternion.identity);
+			Run("frames 1");
+			var points = bolt.GetComponent<LineRenderer>().positions;
+			Assert.Equal(dis, bolt.GetComponent<Thunderbolt>().dis);
+			Assert.True(points.Last().y <= -dis && points.Take(points.Count - 1).All(p => p.y > -dis));
+			Assert.InRange(points.Count, dis / 3.5f, dis / 1.5f + 1);
+		}
+	}
+}
