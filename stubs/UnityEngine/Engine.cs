@@ -69,10 +69,10 @@ namespace UnityEngine
 		}
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.live; }
-		static void Each(string method, bool started = true)
+		static void Each(string method)
 		{
 			foreach (var b in behaviours.ToList())
-				if (Runs(b) && b.started == started) b.Call(method);
+				if (Runs(b) && b.started) b.Call(method);
 		}
 
 		// One frame: Starts, fixed steps with their contacts, Update, coroutines and invokes,
@@ -215,7 +215,7 @@ namespace UnityEngine
 		public int fingerId { get; set; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, Backspace, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Escape }
 
 	// Input the host sets for the next frame; downs and ups last one frame.
 	public static class Input
@@ -240,13 +240,11 @@ namespace UnityEngine
 
 		public static int touchCount { get { return current.Length; } }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-		public static Touch GetTouch(int i) { return current[i]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
-		public static bool GetButtonUp(string name) { return up.Contains(name); }
 	}
 
 	public static class Screen
@@ -255,7 +253,7 @@ namespace UnityEngine
 		public static int height = 480;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, LinuxPlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -281,7 +279,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug
@@ -292,7 +289,6 @@ namespace UnityEngine
 			Engine.Log.Add(line);
 			System.Console.WriteLine(line);
 		}
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log("Error: " + message); }
 	}
 

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public float fieldOfView = 60;
 		public float aspect = (float)Screen.width / Screen.height;
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 
 		Vector3 PlanePoint(Vector3 p)
 		{
@@ -28,7 +27,6 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 	public class TextAsset : Object
 	{
@@ -54,7 +52,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!own) { sharedMaterial = sharedMaterial == null ? new Material() : Object.Instantiate(sharedMaterial); own = true; }
+				if (!own) { sharedMaterial = sharedMaterial == null ? new Material() : (Material)Object.Instantiate(sharedMaterial); own = true; }
 				return sharedMaterial;
 			}
 			set { sharedMaterial = value; own = true; }
@@ -87,7 +85,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1;
 	}
 
 	public struct Particle

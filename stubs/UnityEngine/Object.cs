@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Clone.Copy(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Copy(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null, null); }
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { if (o) Engine.ScheduleDestroy(o, t); }
@@ -53,7 +52,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params System.Type[] types)
 		{
 			this.name = name;
@@ -232,7 +230,6 @@ namespace UnityEngine
 			return methods[(type, name)] = m;
 		}
 
-		internal bool Has(string method) { return Find(GetType(), method) != null; }
 
 		// Calls a message by name, private or public; a script's exception is logged and the loop goes on.
 		internal override bool Call(string method, object arg = null)
@@ -306,17 +303,18 @@ namespace UnityEngine
 			map[source.transform] = t;
 			foreach (var c in source.components.Where(c => !(c is Transform)))
 			{
-				var cc = (Component)c.MemberwiseCopy();
-				cc.gameObject = copy;
-				if (cc is MonoBehaviour mb)
+				Component cc;
+				if (c is MonoBehaviour script)
 				{
 					var fresh = (MonoBehaviour)System.Activator.CreateInstance(c.GetType(), true);
-					fresh.gameObject = copy;
 					foreach (var f in Fields(c.GetType()).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
 						f.SetValue(fresh, f.GetValue(c));
-					cc = fresh;
+					fresh.enabled = script.enabled;
 					Engine.Register(fresh);
+					cc = fresh;
 				}
+				else cc = (Component)c.MemberwiseCopy();
+				cc.gameObject = copy;
 				if (cc is Behaviour b) b.awake = false;
 				cc.Cloned();
 				copy.components.Add(cc);

@@ -40,15 +40,13 @@ namespace UnityEngine
 	{
 		public float mass = 1;
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		// Sums of the forces and torques the scripts add, for the host to read.
 		public Vector3 forceSum, torqueSum;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void AddForce(Vector3 force) { forceSum += force; }
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { forceSum += force; }
 		public void AddTorque(Vector3 torque) { torqueSum += torque; }
 	}
@@ -95,7 +93,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct RaycastHit
@@ -103,8 +100,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point, normal;
 		public float distance;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct ContactPoint { public Vector3 point, normal; }
@@ -113,9 +108,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Vector3 relativeVelocity;
-		public ContactPoint[] contacts = new ContactPoint[0];
 	}
 
 	public static class Physics
