@@ -64,15 +64,16 @@ public static class Build
 	public static Texture Texture(string name) { return new Texture { name = name }; }
 
 	// The scene's localization: one loader a language, each reading its phrase file.
-	public static void Localization()
+	public static Lean.LeanLocalization Localization()
 	{
 		var go = Obj("LeanLocalization");
-		go.Add<Lean.LeanLocalization>();
+		var localization = go.Add<Lean.LeanLocalization>();
 		foreach (var language in Languages)
 		{
 			var path = Path.Combine(System.AppContext.BaseDirectory, "Localization", language + ".txt");
 			var source = new TextAsset(File.ReadAllText(path)) { name = language };
 			Obj(language + "Loader", go.transform).Add<Lean.LeanLocalizationLoader>(l => { l.SourceLanguage = language; l.Source = source; });
 		}
+		return localization;
 	}
 }

@@ -25,8 +25,7 @@ public static partial class Scenes
 	// The scene's localization, saved with English as its language.
 	static void Localized()
 	{
-		Build.Localization();
-		GameObject.Find("LeanLocalization").GetComponent<Lean.LeanLocalization>().CurrentLanguage = "English";
+		Build.Localization().CurrentLanguage = "English";
 	}
 
 	static void Intro()

@@ -26,7 +26,7 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static void Register(MonoBehaviour mb) { behaviours.Add(mb); }
-		internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.live).ToList(); }
+		internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.live); }
 		// The scene's objects, active or not.
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => !g.destroyed && !g.asset).ToList(); } }
 

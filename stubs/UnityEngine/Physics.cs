@@ -22,7 +22,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool Solid { get { return enabled && gameObject.live && Half.x * Half.y * Half.z > 0; } }
+		internal bool Solid { get { return enabled && Half.x * Half.y * Half.z > 0; } }
 		internal Vector3 Center { get { return transform.TransformPoint(center); } }
 		internal Vector3 Half
 		{
