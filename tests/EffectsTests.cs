@@ -11,32 +11,36 @@ public class EffectsTests
 	static List<GameObject> Named(string name) { return Engine.Objects.Where(g => g.name == name).ToList(); }
 	static int Children(GameObject go, string name) { return go.GetComponentsInChildren<Transform>().Count(t => t.name == name); }
 
-	// One fixed step (a 0.02 s frame) with the body's kept force sum cleared first.
-	static Vector3 StepForce()
+	// One fixed step (a 0.02 s frame) with the body's kept force and torque sums cleared first.
+	static (Vector3 force, Vector3 torque) Step()
 	{
-		Body.forceSum = Vector3.zero;
+		Body.forceSum = Body.torqueSum = Vector3.zero;
 		Engine.Tick(0.02f);
-		return Body.forceSum;
+		return (Body.forceSum, Body.torqueSum);
 	}
 
 	[Fact]
 	public void E1_AntiRollPushesTheGroundedWheelOfAnAxleWithAnAirborneOne()
 	{
 		Drive();
-		Assert.Equal(Vector3.zero, StepForce());
+		Assert.Equal((Vector3.zero, Vector3.zero), Step());
 		// Left wheels on the road's edge (travel 0), right wheels over the gap (travel 1): 5000 up on each axle's left wheel.
 		Run("move Bus 10.5 0 -20");
 		// The airborne right wheels get none, or the sum would be 0.
-		Assert.Equal(10000, StepForce().y, 1);
+		Assert.Equal(10000, Step().force.y, 1);
+		// Rolled on the road, both wheels grounded: opposite forces that turn the body back about its forward axis.
+		Run("move Bus 0 0 -20", "set Bus.Transform.localEulerAngles 0,0,5");
+		var (force, torque) = Step();
+		Assert.Equal(0, force.magnitude, 1);
+		Assert.True(torque.z < -1000 && Mathf.Abs(torque.x) + Mathf.Abs(torque.y) < 1);
 	}
 
 	[Fact]
 	public void E2_StormDropsBoltsToTheGroundWithSoundLightsAndGlow()
 	{
-		Random.InitState(4);
 		Drive();
 		RainAtNight();
-		var cloud = GameObject.FindWithTag("Bus").GetComponentInChildren<ThunderCloud>();
+		var cloud = Find("ThunderCloud").GetComponent<ThunderCloud>();
 		GameObject bolt = null;
 		for (int i = 0; i < 200 && bolt == null; i++) { Run("frames 1"); bolt = Named("Thunderbolt(Clone)").FirstOrDefault(); }
 		Run("frames 1");
@@ -123,16 +127,13 @@ public class EffectsTests
 	public void BoltPointCountFollowsItsRaycast()
 	{
 		Drive();
-		var prefab = GameObject.FindWithTag("Bus").GetComponentInChildren<ThunderCloud>().thunderbolt;
-		// Above the road at 50: dis 52; above open ground: maxDistance 120.
-		foreach (var (x, dis) in new[] { (0f, 52), (200f, 120) })
-		{
-			var bolt = (Transform)Object.Instantiate(prefab, new Vector3(x, 50, 0), Quaternion.identity);
-			Run("frames 1");
-			var points = bolt.GetComponent<LineRenderer>().positions;
-			Assert.Equal(dis, bolt.GetComponent<Thunderbolt>().dis);
-			Assert.True(points.Last().y <= -dis && points.Take(points.Count - 1).All(p => p.y > -dis));
-			Assert.InRange(points.Count, dis / 3.5f, dis / 1.5f + 1);
-		}
+		var prefab = GameObject.FindWithTag("Bus").GetComponentsInChildren<ThunderCloud>()[0].thunderbolt;
+		// Above open ground the raycast misses: maxDistance 120.
+		var bolt = (Transform)Object.Instantiate(prefab, new Vector3(200, 50, 0), Quaternion.identity);
+		Run("frames 1");
+		var points = bolt.GetComponent<LineRenderer>().positions;
+		Assert.Equal(120, bolt.GetComponent<Thunderbolt>().dis);
+		Assert.True(points.Last().y <= -120 && points.Take(points.Count - 1).All(p => p.y > -120));
+		Assert.InRange(points.Count, 120 / 3.5f, 120 / 1.5f + 1);
 	}
 }

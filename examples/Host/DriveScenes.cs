@@ -2,7 +2,8 @@
 // spark, light and thunder sound), and the LightningGun scene.
 // World: a road along +z (top y 0, x -10..10, z -200..1000), rough ground at x 12..60 (a gap at
 // x 10..12), a railing at x -10.75, water at x -45..-25 near z 300, Checkpoint_001..023 at z 40..920,
-// the garage at z 620, the tunnel at z 700, the finish at z 960; level i starts at z -20 - 15 i.
+// the garage at z 620, the tunnel from z 700 to 730 (a trigger at each end), the finish at z 960;
+// level i starts at z -20 - 15 i.
 // The UI sits around x 1000 under its own camera (the game-over screen behind it, z -30, under another),
 // the city map around x 3000.
 using UnityEngine;
@@ -35,6 +36,7 @@ public static partial class Scenes
 		water.Add<Renderer>(r => r.material = new Material { name = "water", mainTexture = Build.Texture("water") });
 		water.Add<ScrollUV>(s => { s.scrollSpeed_X = 0.1f; s.scrollSpeed_Y = 0.05f; });
 		Trigger("Tunnel", 0, 700, 20, 2, "Tunnel");
+		Trigger("TunnelEnd", 0, 730, 20, 2, "Tunnel");
 		for (int i = 1; i <= 23; i++) Trigger("Checkpoint_" + i.ToString("000"), 0, 40 * i, 20, 2);
 		Trigger("Finish", 0, 960, 20, 2).Add<LevelComplete>();
 		var garage = Build.Obj("Garage", null, 0, 0, 620);
@@ -56,7 +58,7 @@ public static partial class Scenes
 
 		// City map and its camera
 		var map = Build.Obj("CityMap", null, MapX, 0, 0);
-		Build.Obj("MapImage", map.transform).Add<Image>(i => i.sprite = Build.Sprite("CityMap"));
+		Build.Obj("MapImage", map.transform);
 		Build.Obj("BusMarker", map.transform).Add<SpriteRenderer>(r => r.sprite = Build.Sprite("BusMarker"));
 		var mapCam = Build.Camera("MapCamera", MapX, 0, -10);
 		mapCam.gameObject.Add<AspectRatio_Map>();
@@ -88,7 +90,7 @@ public static partial class Scenes
 		var speedText = Build.Text("SpeedText", speedGauge.transform, null, 0, -0.5f);
 		Build.Obj("Needle", speedGauge.transform).Add<SpeedMetre>(m => m.speedText = speedText);
 		var damageGauge = Build.Obj("DamageGauge", ui.transform, -7.5f, 2);
-		Build.Obj("DamageFrame", damageGauge.transform).Add<Image>();
+		Build.Obj("DamageFrame", damageGauge.transform);
 		Build.Obj("DamageMetre", damageGauge.transform).Add<Image>().gameObject.Add<DamageMetre>();
 		Build.Obj("TopBlink", damageGauge.transform, 0, 10.45f);
 		Build.Text("CheckpointText", ui.transform, null, 0, 3);
@@ -243,7 +245,7 @@ public static partial class Scenes
 		var body = Build.Obj("Bus", root.transform, 0, 0, 0, "Bus");
 		body.Add<Rigidbody>(r => r.mass = 5000 + 1000 * index);
 		body.Add<BoxCollider>(c => { c.size = new Vector3(2.5f, 2, 10); c.center = new Vector3(0, 1.6f, 0); });
-		body.Add<AudioSource>(a => a.loop = true);
+		body.Add<AudioSource>();
 		body.Add<CheckPoints>();
 		body.Add<GarageDetector>();
 		var colliders = Build.Obj("WheelColliders", body.transform);
@@ -265,11 +267,11 @@ public static partial class Scenes
 			{
 				w.radius = 0.5f; w.suspensionDistance = 0.2f;
 				w.suspensionSpring = new JointSpring { spring = 35000, damper = 4500 };
-				w.forwardFriction = new WheelFrictionCurve { extremumSlip = 0.4f, extremumValue = 1, asymptoteSlip = 0.8f, asymptoteValue = 0.5f, stiffness = 1 };
-				w.sidewaysFriction = new WheelFrictionCurve { extremumSlip = 0.2f, extremumValue = 1, asymptoteSlip = 0.5f, asymptoteValue = 0.75f, stiffness = 1 };
+				w.forwardFriction = new WheelFrictionCurve { extremumValue = 1, asymptoteValue = 0.5f };
+				w.sidewaysFriction = new WheelFrictionCurve { extremumValue = 1, asymptoteValue = 0.75f };
 			});
 			Build.Obj("TerrainDetector", wheel.transform).Add<TerrainDetector>();
-			wheelMeshes[i] = Build.Obj(names[i] + "_Mesh", meshes.transform, x, 0.5f, z).transform;
+			wheelMeshes[i] = Build.Obj(names[i] + "_Mesh", meshes.transform, x, 0, z).transform;
 		}
 		body.Add<AntiRoll>(a => { a.WheelL = wheels[0]; a.WheelR = wheels[1]; });
 		body.Add<AntiRoll>(a => { a.WheelL = wheels[2]; a.WheelR = wheels[3]; });
@@ -297,7 +299,7 @@ public static partial class Scenes
 		});
 
 		var damage = Build.Obj("DamageCollider", root.transform);
-		damage.Add<Rigidbody>(r => r.isKinematic = true);
+		damage.Add<Rigidbody>();
 		damage.Add<BoxCollider>(c => { c.size = new Vector3(2.7f, 2, 10.2f); c.center = new Vector3(0, 1.6f, 0); });
 		damage.Add<DamageOnCollision>();
 

@@ -173,7 +173,8 @@ public static class Commands
 		Frames(1);
 	}
 
-	// TARGET: Object, Object.Component.member or Type.staticMember; VALUE null shows it.
+	// TARGET: Object, Object.Component.member... or Type.staticMember...; VALUE null shows it.
+	// A value set inside a struct is written back up the path.
 	static void Member(string target, string value)
 	{
 		var parts = target.Split('.');
@@ -185,33 +186,40 @@ public static class Commands
 			return;
 		}
 		object owner = null;
-		Type type;
-		if (parts.Length == 3)
+		Type type = null;
+		int i = 1;
+		if (parts.Length > 2 && (GameObject.Find(parts[0]) ?? Engine.Objects.FirstOrDefault(g => g.name == parts[0])) is GameObject found)
+			owner = found.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == parts[1]);
+		if (owner != null) i = 2;
+		else type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(parts[0])).FirstOrDefault(t => t != null)
+			?? typeof(GameObject).Assembly.GetType("UnityEngine." + parts[0])
+			?? throw new ArgumentException("no type or component " + string.Join(".", parts.Take(parts.Length > 2 ? 2 : 1)));
+		if (i >= parts.Length) throw new ArgumentException("bad target " + target);
+		var path = new System.Collections.Generic.List<(object owner, MemberInfo member)>();
+		for (; i < parts.Length; i++)
 		{
-			owner = Object(parts[0]).GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == parts[1])
-				?? throw new ArgumentException(parts[0] + " has no " + parts[1]);
-			type = owner.GetType();
+			var t = owner?.GetType() ?? type;
+			var flags = BindingFlags.Public | BindingFlags.NonPublic | (owner == null ? BindingFlags.Static : BindingFlags.Instance);
+			var m = (MemberInfo)t.GetField(parts[i], flags) ?? t.GetProperty(parts[i], flags) ?? throw new ArgumentException(t.Name + " has no " + parts[i]);
+			path.Add((owner, m));
+			if (i < parts.Length - 1) owner = Get(owner, m) ?? throw new ArgumentException(parts[i] + " is null");
 		}
-		else if (parts.Length == 2)
-			type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(parts[0])).FirstOrDefault(t => t != null)
-				?? typeof(GameObject).Assembly.GetType("UnityEngine." + parts[0])
-				?? throw new ArgumentException("no type " + parts[0]);
-		else throw new ArgumentException("bad target " + target);
-		var flags = BindingFlags.Public | BindingFlags.NonPublic | (owner == null ? BindingFlags.Static : BindingFlags.Instance);
-		var name = parts[parts.Length - 1];
-		var field = type.GetField(name, flags);
-		var prop = field == null ? type.GetProperty(name, flags) : null;
-		if (field == null && prop == null) throw new ArgumentException(type.Name + " has no " + name);
-		var memberType = field?.FieldType ?? prop.PropertyType;
+		var (last, member) = path[path.Count - 1];
 		if (value != null)
 		{
-			var v = Convert(value, memberType);
-			if (field != null) field.SetValue(owner, v); else prop.SetValue(owner, v);
+			object v = Convert(value, member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType);
+			for (int k = path.Count - 1; k >= 0 && (k == path.Count - 1 || v.GetType().IsValueType); k--)
+			{
+				if (path[k].member is FieldInfo pf) pf.SetValue(path[k].owner, v); else ((PropertyInfo)path[k].member).SetValue(path[k].owner, v);
+				v = path[k].owner;
+			}
 			Frames(1);
 		}
-		var now = field != null ? field.GetValue(owner) : prop.GetValue(owner);
+		var now = Get(last, member);
 		Print(target + " = " + (now is System.Collections.IEnumerable list && !(now is string) ? string.Join(", ", list.Cast<object>()) : now));
 	}
+
+	static object Get(object owner, MemberInfo m) { return m is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)m).GetValue(owner); }
 
 	static object Convert(string value, Type type)
 	{

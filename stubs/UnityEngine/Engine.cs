@@ -54,7 +54,7 @@ namespace UnityEngine
 		internal static void Invoke(MonoBehaviour mb, string method, float t) { invokes.Add((mb, method, Time.time + t)); }
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
-			invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == mb && i.method == method);
 		}
 		internal static void LoadLevel(object level) { pendingLevel = level; }
 
@@ -152,7 +152,6 @@ namespace UnityEngine
 			Sweep();
 			destroys.Clear();
 			invokes.RemoveAll(x => !x.target);
-			Application.loadedLevel = index;
 			Application.loadedLevelName = scenes[index].name;
 			Debug.Log("[scene] " + scenes[index].name);
 			loading = true;
@@ -175,7 +174,7 @@ namespace UnityEngine
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
 			Input.Clear(); PlayerPrefs.DeleteAll(); AudioListener.volume = 1;
 			Physics.Clear(); AndroidJavaObject.Reset();
-			Application.loadedLevel = 0; Application.loadedLevelName = "";
+			Application.loadedLevelName = "";
 		}
 
 		static void RestoreStatics()
@@ -240,7 +239,6 @@ namespace UnityEngine
 
 		public static int touchCount { get { return current.Length; } }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
 		public static bool GetButton(string name) { return held.Contains(name); }
@@ -259,7 +257,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static void LoadLevel(int index) { Engine.LoadLevel(index); }
 		public static void OpenURL(string url) { Debug.Log("[url] " + url); }

@@ -1,6 +1,7 @@
 // Engine stand-in: what would be seen or heard (cameras, renderers, lines, lights, particles,
 // audio, animators, assets) kept as plain values; sounds are logged. No renderer and no audio device.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -31,7 +32,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text;
-		public TextAsset() { }
 		public TextAsset(string text) { this.text = text; }
 	}
 
@@ -63,16 +63,13 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class LineRenderer : Renderer
 	{
 		public List<Vector3> positions = new List<Vector3>();
-		public Color startColor, endColor;
-		public float startWidth, endWidth;
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetColors(Color start, Color end) { }
+		public void SetWidth(float start, float end) { }
 		public void SetVertexCount(int count)
 		{
 			while (positions.Count > count) positions.RemoveAt(positions.Count - 1);
@@ -114,8 +111,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float pitch = 1, volume = 1;
-		public bool loop, mute;
+		public float pitch = 1;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; Debug.Log("[audio] " + name + ": " + (clip == null ? "none" : clip.name)); }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { Debug.Log("[audio] " + name + ": " + (clip == null ? "none" : clip.name)); }
@@ -139,6 +135,8 @@ namespace UnityEngine
 			get { return clips.TryGetValue(name, out var c) ? c : null; }
 			set { clips[name] = value; }
 		}
+		// Its overrides, as "original = replacement".
+		public override string ToString() { return string.Join(", ", clips.Select(c => c.Key + " = " + c.Value)); }
 	}
 
 	public class Animator : Behaviour
@@ -164,14 +162,12 @@ namespace UnityEngine.UI
 	public class Text : Behaviour
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class Image : Behaviour
 	{
 		public Sprite sprite;
 		public float fillAmount = 1;
-		public Color color = Color.white;
 	}
 
 	public class Toggle : Behaviour

@@ -41,24 +41,28 @@ namespace UnityEngine
 		public float mass = 1;
 		public Vector3 velocity;
 		public Vector3 centerOfMass;
-		public bool isKinematic;
 		// Sums of the forces and torques the scripts add, for the host to read.
 		public Vector3 forceSum, torqueSum;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { forceSum += force; }
+		// A force off the centre of mass also turns the body about it.
+		public void AddForceAtPosition(Vector3 force, Vector3 position)
+		{
+			forceSum += force;
+			torqueSum += Vector3.Cross(position - transform.TransformPoint(centerOfMass), force);
+		}
 		public void AddTorque(Vector3 torque) { torqueSum += torque; }
 	}
 
 	public struct JointSpring { public float spring, damper, targetPosition; }
 
-	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
+	public struct WheelFrictionCurve { public float extremumValue, asymptoteValue; }
 
 	public struct WheelHit
 	{
-		public Vector3 point, normal;
-		public float force, forwardSlip, sidewaysSlip;
+		public Vector3 point;
+		public float force, sidewaysSlip;
 		public Collider collider;
 	}
 
@@ -82,7 +86,6 @@ namespace UnityEngine
 			if (!Physics.Cast(transform.position, -transform.up, radius + suspensionDistance, body, out var ray)) return false;
 			int wheels = body == null ? 1 : body.GetComponentsInChildren<WheelCollider>().Length;
 			hit.point = ray.point;
-			hit.normal = Vector3.up;
 			hit.collider = ray.collider;
 			hit.force = (body == null ? 1 : body.mass) * 9.81f / wheels;
 			return true;
@@ -98,11 +101,11 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 	}
 
-	public struct ContactPoint { public Vector3 point, normal; }
+	public struct ContactPoint { }
 
 	public class Collision
 	{
@@ -122,11 +125,8 @@ namespace UnityEngine
 			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Cast(origin, direction, Mathf.Infinity, null, out _); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Cast(origin, direction, distance, null, out _); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = Mathf.Infinity) { return Cast(origin, direction, distance, null, out hit); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance = Mathf.Infinity) { return Cast(ray.origin, ray.direction, distance, null, out hit); }
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity) { return Cast(ray.origin, ray.direction, distance, null, out _); }
 
 		// The nearest enabled collider of an active object along the ray (one the ray starts inside is
 		// passed over), leaving out the colliders of one body.
@@ -142,7 +142,7 @@ namespace UnityEngine
 				if (Slab(origin, direction, c.Center, c.Half, out float t) && t <= best)
 				{
 					best = t; found = true;
-					hit.collider = c; hit.distance = t; hit.point = origin + direction * t; hit.normal = -direction;
+					hit.collider = c; hit.distance = t; hit.point = origin + direction * t;
 				}
 			}
 			return found;
