@@ -32,7 +32,7 @@ public class DriveTests
 	internal static GameObject Find(string name) { return GameObject.Find(name); }
 	static BusMovement Bus { get { return GameObject.FindWithTag("Bus").GetComponent<BusMovement>(); } }
 	static WheelCollider Wheel(string name) { return Find(name).GetComponent<WheelCollider>(); }
-	static string Text(string name) { return Find(name).GetComponent<Text>().text; }
+	internal static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 	static int Count(string line) { return Engine.Log.Count(l => l == line); }
 	static int Coins { get { return PlayerPrefs.GetInt("mountainRide_totalCoinsOfPlayer"); } }
 

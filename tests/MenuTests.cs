@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static DriveTests;
 
 public class MenuTests
 {
@@ -11,10 +12,6 @@ public class MenuTests
 	// Loads the scene and runs its Starts.
 	static void Load(string scene) { Run("load " + scene, "frames 1"); }
 
-	static void Run(params string[] lines) { foreach (var line in lines) Commands.Run(line); }
-
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static string TextOf(string name) { return Find(name).GetComponent<Text>().text; }
 	static string Scene { get { return Application.loadedLevelName; } }
 	const string LoadIns = "[android] SuperADManager.loadIns(Activity)", Ins = "[android] SuperADManager.Ins(Activity)";
 
@@ -41,12 +38,12 @@ public class MenuTests
 	{
 		Fresh();
 		Load("LanguageSelection");
-		Assert.Equal("Choose your language", TextOf("ChooseLanguage"));
+		Assert.Equal("Choose your language", Text("ChooseLanguage"));
 
 		Run("click LanguageScreen GermanClicked");
 		Assert.Equal("German", PlayerPrefs.GetString("MountainRide_LanguageSelected"));
-		Assert.Equal("Wähle deine Sprache", TextOf("ChooseLanguage"));
-		Assert.Equal("Angemeldet bleiben", TextOf("RememberMeText"));
+		Assert.Equal("Wähle deine Sprache", Text("ChooseLanguage"));
+		Assert.Equal("Angemeldet bleiben", Text("RememberMeText"));
 
 		Find("RememberMe").GetComponent<Toggle>().isOn = true;
 		Run("click LanguageScreen RememberMeToggle");
@@ -69,7 +66,7 @@ public class MenuTests
 		var exit = Find("ExitPanel").transform;
 		Assert.Equal("SoundOn", sound.sprite.name);
 		Assert.Equal(Vector3.zero, exit.localScale);
-		Assert.Equal("Play", TextOf("PlayText"));
+		Assert.Equal("Play", Text("PlayText"));
 
 		Run("click MainMenu Sound_Btn", "click MainMenu Music_Btn");
 		Assert.Equal("SoundOff", sound.sprite.name);
@@ -118,18 +115,18 @@ public class MenuTests
 		Load("LevelSelection");
 
 		Assert.Equal(3, LevelSelection.levelIndex);
-		Assert.Equal("2 : 5", TextOf("BestTime"));
-		Assert.Equal("250", TextOf("TripValue"));
-		Assert.Equal("800", TextOf("HighestIncome"));
-		Assert.Equal("1500", TextOf("Coins"));
-		Assert.Equal("1500", TextOf("CoinsText"));
-		Assert.Equal("Select level", TextOf("Title"));
+		Assert.Equal("2 : 5", Text("BestTime"));
+		Assert.Equal("250", Text("TripValue"));
+		Assert.Equal("800", Text("HighestIncome"));
+		Assert.Equal("1500", Text("Coins"));
+		Assert.Equal("1500", Text("CoinsText"));
+		Assert.Equal("Select level", Text("Title"));
 		Assert.False(PlayerPrefs.HasKey("LevelIndexerCheckPoint"));
 		Assert.Null(Find("LevelLocked"));
 
 		Run("tap Right_Arrow", "wait 2");
 		Assert.Equal(4, LevelSelection.levelIndex);
-		Assert.Equal("0 : 0", TextOf("BestTime"));
+		Assert.Equal("0 : 0", Text("BestTime"));
 		Assert.Equal(-16, Find("Levels").transform.position.x, 1);
 
 		Run("key Escape");
@@ -215,7 +212,7 @@ public class MenuTests
 		Run("tap RightArrow", "tap RightArrow", "frames 1");
 		Assert.NotNull(Find("Lock"));
 		Assert.NotNull(Find("BuyButton"));
-		Assert.Equal("1000", TextOf("BusPrice"));
+		Assert.Equal("1000", Text("BusPrice"));
 
 		Run("click BusPurchase BuyBus");
 		Assert.Equal(200, PlayerPrefs.GetInt("mountainRide_totalCoinsOfPlayer"));
@@ -309,7 +306,7 @@ public class MenuTests
 		Load("LevelSelection");
 		Run("tap Right_Arrow");
 		Assert.Equal(9, LevelSelection.levelIndex);
-		Assert.Equal("600", TextOf("TripValue"));
+		Assert.Equal("600", Text("TripValue"));
 	}
 
 	[Fact]
@@ -319,7 +316,7 @@ public class MenuTests
 		PlayerPrefs.SetInt("mountainRide_totalCoinsOfPlayer", 400);
 		LanguageSelectionScreen.languageSelected = "Italian";
 		Load("BusSelection");
-		Assert.Equal("Scegli l'autobus", TextOf("Title"));
+		Assert.Equal("Scegli l'autobus", Text("Title"));
 
 		Run("tap LeftArrow", "frames 1");
 		Assert.Equal(0, BusSelection.BusIndex);
@@ -332,7 +329,7 @@ public class MenuTests
 
 		Run("tap RightArrow", "tap RightArrow", "tap RightArrow", "tap RightArrow");
 		Assert.Equal(4, BusSelection.BusIndex);
-		Assert.Equal("3000", TextOf("BusPrice"));
+		Assert.Equal("3000", Text("BusPrice"));
 		PlayerPrefs.SetString("MountainRide_Bus5Purchased", "YES");
 		Run("frames 1");
 		Assert.Null(Find("Lock"));

@@ -91,10 +91,8 @@ public static class Commands
 	static void Print(string s) { Debug.Log(s); }
 
 	// The active object of that name, else an inactive one.
-	public static GameObject Object(string name)
-	{
-		return GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no object " + name);
-	}
+	public static GameObject Object(string name) { return Named(name) ?? throw new ArgumentException("no object " + name); }
+	static GameObject Named(string name) { return GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(g => g.name == name); }
 
 	static void Press(string name)
 	{
@@ -188,7 +186,7 @@ public static class Commands
 		object owner = null;
 		Type type = null;
 		int i = 1;
-		if (parts.Length > 2 && (GameObject.Find(parts[0]) ?? Engine.Objects.FirstOrDefault(g => g.name == parts[0])) is GameObject found)
+		if (parts.Length > 2 && Named(parts[0]) is GameObject found)
 			owner = found.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == parts[1]);
 		if (owner != null) i = 2;
 		else type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(parts[0])).FirstOrDefault(t => t != null)

@@ -126,8 +126,8 @@ namespace UnityEngine
 		// Starts of the scripts that are due one, as before the next Update.
 		public static void RunStarts()
 		{
-			for (var pending = behaviours.Where(b => !b.started && Runs(b)).ToList(); pending.Count > 0;
-				pending = behaviours.Where(b => !b.started && Runs(b)).ToList())
+			List<MonoBehaviour> pending;
+			while ((pending = behaviours.Where(b => !b.started && Runs(b)).ToList()).Count > 0)
 				foreach (var b in pending)
 				{
 					if (b.started || !Runs(b)) continue;
