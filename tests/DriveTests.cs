@@ -94,6 +94,12 @@ public class DriveTests
 		Run("frames 90");
 		Assert.Equal(0, ControlScript.TotalWheelRotated, 1);
 
+		// The lever follows its own finger, not one held on the gas pad.
+		var lever = Commands.ScreenPoint("ReverseLever"); var gas = Commands.ScreenPoint("GasPad");
+		foreach (var phase in new[] { "Began", "Moved" })
+			Commands.Run(string.Format(CultureInfo.InvariantCulture, "touch {0},{1},{2},1 {3},{4},Stationary,0", lever.x, lever.y, phase, gas.x, gas.y));
+		Assert.Equal(1.22f, Find("ReverseLever").transform.localPosition.y, 2);
+
 		Run("drag ReverseLever 0 -120", "frames 5", "hold GasPad 0.5");
 		Assert.True(ControlScript.reverseOn);
 		Assert.True(Wheel("WheelRL").motorTorque < 0);
@@ -147,6 +153,7 @@ public class DriveTests
 
 		Run("move Bus -35 -1 300", "frames 1");
 		Assert.Equal(0, DamageMetre.currentDamge);
+		Assert.Equal(0, Find("DamageMetre").GetComponent<Image>().fillAmount);
 		Assert.True(GameOver.gameOver);
 	}
 
@@ -381,6 +388,16 @@ public class DriveTests
 			Assert.Equal(income, Find("Coins").GetComponent<CoinsScript>().totalIncomeOfPlayer);
 			Assert.Equal(income, Coins);
 		}
+
+		// Coins that start before the bus is there find it once it is.
+		Drive();
+		var body = Find("Bus");
+		body.SetActive(false);
+		var late = ((GameObject)Object.Instantiate(Find("Coins"))).GetComponent<CoinsScript>();
+		Run("frames 2");
+		body.SetActive(true);
+		Run("set Bus.BusMovement.totalDamage_Allowed 500", "move Bus 0 0 960");
+		Assert.Equal(50, late.totalIncomeOfPlayer);
 	}
 
 	[Fact]

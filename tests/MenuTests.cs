@@ -68,12 +68,14 @@ public class MenuTests
 		Assert.Equal(Vector3.zero, exit.localScale);
 		Assert.Equal("Play", Text("PlayText"));
 
-		Run("click MainMenu Sound_Btn", "click MainMenu Music_Btn");
-		Assert.Equal("SoundOff", sound.sprite.name);
-		Assert.True(AudioController.audioMute);
+		Run("click MainMenu Music_Btn");
 		Assert.Equal("MusicOff", music.sprite.name);
 		Assert.True(AudioController.musicMute);
 		Assert.Equal(0, AudioListener.volume);
+		Assert.Equal(("", "YES"), (PlayerPrefs.GetString("MountainRide_soundMuted"), PlayerPrefs.GetString("MountainRide_musicMuted")));
+		Run("click MainMenu Sound_Btn");
+		Assert.Equal("SoundOff", sound.sprite.name);
+		Assert.True(AudioController.audioMute);
 		Assert.Equal("YES", PlayerPrefs.GetString("MountainRide_soundMuted"));
 
 		Run("click MainMenu HelpButton");
@@ -149,9 +151,11 @@ public class MenuTests
 		Run("tap Controls");
 		Assert.True(SliderScript.rightSteer);
 		Assert.Equal("RightControls0", Find("Controls").GetComponent<SpriteRenderer>().sprite.name);
-		Run("tap Audio", "tap Music");
-		Assert.True(AudioController.audioMute);
+		Run("tap Music");
 		Assert.True(AudioController.musicMute);
+		Assert.Equal(("", "YES"), (PlayerPrefs.GetString("MountainRide_soundMuted"), PlayerPrefs.GetString("MountainRide_musicMuted")));
+		Run("tap Audio");
+		Assert.True(AudioController.audioMute);
 		Assert.Equal("Audio1", Find("Audio").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal("YES", PlayerPrefs.GetString("MountainRide_soundMuted"));
 
@@ -185,10 +189,11 @@ public class MenuTests
 		Input.SetTouches(new Touch { position = new Vector2(400, 300), deltaPosition = new Vector2(25, 0), phase = TouchPhase.Moved });
 		Run("frames 1");
 		Assert.Equal(yaw + 5, pivot.eulerAngles.y, 1);
-		Run("frames 1");
 
+		// A pinch that follows the drag without a lift zooms and does not turn.
 		Run("touch 300,240,Began,0 500,240,Began,1", "touch 300,240,Stationary,0 550,240,Moved,1");
 		Assert.Equal(60 - 250 / 24f, showroom.fieldOfView, 1);
+		Assert.Equal(yaw + 5, pivot.eulerAngles.y, 1);
 		Run("touch 300,240,Stationary,0 800,240,Moved,1");
 		Assert.Equal(30, showroom.fieldOfView);
 
@@ -258,7 +263,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void LevelSelectionCountsThreeVisitsThenEveryVisitShowsInterstitial()
+	public void LevelSelectionCountsThreeVisitsThenShowsInterstitialAndCountsAgain()
 	{
 		Fresh();
 		for (int visit = 1; visit <= 3; visit++)
@@ -271,11 +276,12 @@ public class MenuTests
 		Run("load LevelSelection", "wait 0.5");
 		Assert.Contains("3rd time level selection Ads", Engine.Log);
 		Assert.Contains(Ins, Engine.Log);
-		Assert.Equal(3, PlayerPrefs.GetInt("LevelEnter"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LevelEnter"));
 
 		Engine.Log.Clear();
 		Run("load LevelSelection", "wait 0.5");
-		Assert.Contains(Ins, Engine.Log);
+		Assert.DoesNotContain(Ins, Engine.Log);
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelEnter"));
 	}
 
 	[Fact]

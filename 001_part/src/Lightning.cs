@@ -246,12 +246,12 @@ public class Lightning : MonoBehaviour
 	
 	/// <summary>
 	/// Places a light at every fifth point: with dis 20, j runs from 1 to 3 and lights sit at
-	/// points 5, 10 and 15. Lights beyond dis/5 are destroyed from the end first, and all lights
-	/// are moved to their points every step.
+	/// points 5, 10 and 15. Lights beyond dis/5 - 1 are destroyed from the end first, and all
+	/// lights are moved to their points every step.
 	/// </summary>
 	public virtual void  MakeLights (){
-		if(lights.Length > dis/5){
-			while(lights.Length > dis/5){
+		if(lights.Length > 0 && lights.Length >= dis/5){
+			while(lights.Length > 0 && lights.Length >= dis/5){
 				Destroy(lights[lights.Length-1].gameObject);
 				System.Array.Resize(ref lights, lights.Length-1);
 			}

@@ -58,11 +58,12 @@ public class CameraLookAt : MonoBehaviour
 	void Update ()
 	{
 
-		// Input is ignored while SliderScript.dontMoveCamera is set; with no touches the
-		// horizontal delta is zeroed so the parent stops turning.
+		// Input is ignored while SliderScript.dontMoveCamera is set; unless one finger drags,
+		// the horizontal delta is zeroed so the parent stops turning.
 		if (Input.touchCount > 0 && !SliderScript.dontMoveCamera) {
 			TouchCount = Input.touchCount;
 			myTouch = Input.touches;
+			deltaChange_X = 0;
 
 
 			if (TouchCount == 1) {
@@ -191,6 +192,7 @@ public class CameraLookAt : MonoBehaviour
 		transform.localPosition = resetPosition;
 		cameraParent.eulerAngles = resetRotation;
 		camera.fieldOfView = 60;
+		fieldOfView = 60;
 		deltaChange_X = 0;
 		deltaChange_Y = 0;
 		height_Y = DefaultHeight;

@@ -55,7 +55,7 @@ public class CoinsScript : MonoBehaviour {
 			
 		}
 		catch(System.Exception){
-			DetectBus ();
+			Invoke("DetectBus", 0f);
 		}
 	}
 	// Update is called once per frame

@@ -301,13 +301,13 @@ public class ControlScript : MonoBehaviour {
 
     void GearDetection(Touch myTouch)
     {
-        if (CanShiftGear)
+        if (CanShiftGear && myTouch.fingerId == reverseButton_FingerID)
         {
             Vector3 gearPosition = camera.ScreenToWorldPoint(myTouch.position);
             gearPosition = new Vector3(gearPosition.x, gearPosition.y, reverseButton.position.z);
             reverseButton.position = new Vector3(reverseButton.position.x, gearPosition.y, reverseButton.position.z);
         }
-        else {
+        else if (!CanShiftGear) {
             GearShiftEnd();
         }
 

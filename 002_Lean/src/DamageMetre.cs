@@ -50,6 +50,7 @@ public class DamageMetre : MonoBehaviour {
 			}
 			else{
 				currentDamge = 0;
+				GetComponent<Image> ().fillAmount = 0;
 			}
 		}
 		else{
@@ -58,6 +59,7 @@ public class DamageMetre : MonoBehaviour {
 			}
 			else{
 				currentDamge = 0;
+				GetComponent<Image> ().fillAmount = 0;
 			}
 		}
 		//This is to animate the visibility of a helth metere element with color blinking 

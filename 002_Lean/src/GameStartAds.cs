@@ -1,7 +1,7 @@
 /*
  * Asks for and shows an interstitial ad when a scene starts, based on PlayerPrefs keys. On
- * LevelSelection the stored LevelEnter count goes up on each of the first three visits, and visits
- * after that show the ad. On BusSelection and on every other scene, the first visit only saves a
+ * LevelSelection the stored LevelEnter count goes up on each of the first three visits, and the
+ * visit after that shows the ad and sets the count back to 0. On BusSelection and on every other scene, the first visit only saves a
  * launched key, and later visits show the ad.
  */
 using UnityEngine;
@@ -29,6 +29,7 @@ public class GameStartAds : MonoBehaviour {
 			else
 			{
 				LevelEnter = 0;
+				PlayerPrefs.SetInt("LevelEnter",LevelEnter);
 				
 					BrireVioAds.getInstance().loadInterstitialAds();
 					StartCoroutine(ShowAds());

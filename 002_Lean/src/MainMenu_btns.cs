@@ -82,6 +82,7 @@ public class MainMenu_btns : MonoBehaviour {
 		}
 
         //  music on and off
+        AudioController.musicMute = MountainRideMemoryHandler.GetMusicMuted().Contains("YES");
         if (AudioController.musicMute)
         {
             Music_Component.sprite = M_Off;
@@ -281,7 +282,7 @@ public class MainMenu_btns : MonoBehaviour {
             Music_Component.sprite = M_Off;
             AudioController.musicMute = true;
             AudioListener.volume = 0f;
-			MountainRideMemoryHandler.SetSoundMuted ("YES");
+			MountainRideMemoryHandler.SetMusicMuted ("YES");
         }
         else
         {
@@ -289,7 +290,7 @@ public class MainMenu_btns : MonoBehaviour {
             AudioController.musicMute = false;
             AudioListener.volume = 1f;
 
-			MountainRideMemoryHandler.SetSoundMuted ("NO");
+			MountainRideMemoryHandler.SetMusicMuted ("NO");
             
             mainMenuAudio.PlayOneShot(buttonClick);
         }

@@ -1,6 +1,6 @@
 /*
  * Static wrappers over Unity PlayerPrefs that store bus purchases, tutorial flags, remember-me,
- * language, sound mute and level progress under fixed keys that all begin with MountainRide_. Each
+ * language, sound mute, music mute and level progress under fixed keys that all begin with MountainRide_. Each
  * setter writes one key and its getter reads the same key back, so the key strings are the only
  * link between saving and loading. Callers such as the menu slider store "YES" or "NO" and test
  * the value with Contains("YES").
@@ -95,6 +95,15 @@ public class MountainRideMemoryHandler : MonoBehaviour
     public static string GetSoundMuted()
     {
         return PlayerPrefs.GetString("MountainRide_soundMuted");
+    }
+
+    public static void SetMusicMuted(string musicMuted)
+    {
+        PlayerPrefs.SetString("MountainRide_musicMuted", musicMuted);
+    }
+    public static string GetMusicMuted()
+    {
+        return PlayerPrefs.GetString("MountainRide_musicMuted");
     }
 
     public static void SetLevelCrossed(int levelCrossed)

@@ -370,12 +370,12 @@ public class SliderScript : MonoBehaviour {
                     if (AudioController.musicMute)
                     {
                         Music.GetComponent<SpriteRenderer>().sprite = Music_Sprite[1];
-                        MountainRideMemoryHandler.SetSoundMuted("YES");
+                        MountainRideMemoryHandler.SetMusicMuted("YES");
                     }
                     else
                     {
                         Music.GetComponent<SpriteRenderer>().sprite = Music_Sprite[0];
-                        MountainRideMemoryHandler.SetSoundMuted("NO");
+                        MountainRideMemoryHandler.SetMusicMuted("NO");
                     }
                 }
             }

@@ -103,12 +103,15 @@ public class PauseMenuUI : MonoBehaviour
 			//Detect Retry Button
 			else if(hit.collider.gameObject.name.Equals("Retry"))
 			{
-				PlayerPrefs.DeleteKey("LevelIndexerCheckPoint");
-				CPReset.damageCheck = false;
-                TerrainDetector.isHalfLife = false;
-                CheckPoints.isCheckpointReached = false;
+				if (myTouch.phase == TouchPhase.Ended)
+				{
+					PlayerPrefs.DeleteKey("LevelIndexerCheckPoint");
+					CPReset.damageCheck = false;
+	                TerrainDetector.isHalfLife = false;
+	                CheckPoints.isCheckpointReached = false;
 
-                CPReset.oneHealth = false;
+	                CPReset.oneHealth = false;
+				}
 				RetryButton_Function(myTouch);
 			}
 			//Detect Quit Button
