@@ -1,8 +1,8 @@
 /*
  * Asks for and shows an interstitial ad when a scene starts, based on PlayerPrefs keys. On
  * LevelSelection the stored LevelEnter count goes up on each of the first three visits, and the
- * visit after that shows the ad and sets the count back to 0. On BusSelection and on every other scene, the first visit only saves a
- * launched key, and later visits show the ad.
+ * visit after that shows the ad and sets the count back to 0. On BusSelection and on every other
+ * scene, the first visit only saves a launched key, and later visits show the ad.
  */
 using UnityEngine;
 using System.Collections;

@@ -1,9 +1,9 @@
 /*
  * Static wrappers over Unity PlayerPrefs that store bus purchases, tutorial flags, remember-me,
- * language, sound mute, music mute and level progress under fixed keys that all begin with MountainRide_. Each
- * setter writes one key and its getter reads the same key back, so the key strings are the only
- * link between saving and loading. Callers such as the menu slider store "YES" or "NO" and test
- * the value with Contains("YES").
+ * language, sound mute, music mute and level progress under fixed keys that all begin with
+ * MountainRide_. Each setter writes one key and its getter reads the same key back, so the key
+ * strings are the only link between saving and loading. Callers such as the menu slider store
+ * "YES" or "NO" and test the value with Contains("YES").
  */
 using UnityEngine;
 
