@@ -1,4 +1,4 @@
-// E1-E4: the 001 effects on the bus, in the storm, in the LightningGun scene and on the water.
+// E1-E4: the effects on the bus, in the storm, in the LightningGun scene and on the water.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
