@@ -55,13 +55,13 @@ public class Lightning : MonoBehaviour
 	private float delay = 1f;
 	
 	public virtual void  Start (){
-		Color color2 = color;
+		Color lineColor = color;
 		//alpha to max
-		color2.a = 255;
+		lineColor.a = 255;
 		
 		myTrans = transform;
 		lineRenderer = GetComponent(typeof(LineRenderer)) as LineRenderer;
-		lineRenderer.SetColors(color2, color2);
+		lineRenderer.SetColors(lineColor, lineColor);
 		lineRenderer.SetWidth(width, width);
 		// The vertex count, the arrays and dis must agree, because every loop below indexes up to
 		// dis-1.
@@ -77,12 +77,11 @@ public class Lightning : MonoBehaviour
 	}
 	
 	public virtual void  FixedUpdate (){
-		bool True = true;
 		//delete sparks
 		transform.BroadcastMessage("DestroySpark", SendMessageOptions.DontRequireReceiver);
 		
 		//update distance based on raycast
-		if(updateDistance == True)
+		if(updateDistance == true)
 			UpdateDis();
 		
 		//iterate through time until delay is reached
@@ -108,7 +107,7 @@ public class Lightning : MonoBehaviour
 				lineRenderer.SetPosition(i, curPos[i]);
 				
 				//instantiate sparks at a little less than full lightning
-				if(sparks == True){
+				if(sparks == true){
 					//the spread represents the amount of spark/vector ratio
 					if(Random.Range( -1, spread ) > 0){
 						// Random.Range(-1, spread) is uniform in [-1, spread), so with spread
@@ -133,7 +132,7 @@ public class Lightning : MonoBehaviour
 			i = 0;
 		}
 		
-		if(createLight == True)
+		if(createLight == true)
 			MakeLights();
 		else if (lights.Length > 0){
 			// With createLight off, any lights left from earlier steps are destroyed and the array
@@ -146,7 +145,7 @@ public class Lightning : MonoBehaviour
 		//clear particles for new glow every frame
 		particleEmitter.ClearParticles();
 		
-		if(glow == True)
+		if(glow == true)
 			Glow();
 	}
 	

@@ -21,26 +21,25 @@ public class SubLightning : MonoBehaviour
 	private Vector3[] curPos;
 	
 	public virtual void  Start (){
-		Color color2 = color;
+		Color lineColor = color;
 		//alpha to max
-		color2.a = 255;
+		lineColor.a = 255;
 		
 		lineRenderer = GetComponent(typeof(LineRenderer)) as LineRenderer;
-		lineRenderer.SetColors(color2, color2);
+		lineRenderer.SetColors(lineColor, lineColor);
 		lineRenderer.SetWidth(width, width);
 		
 		UpdateChains();
 	}
 	
 	public virtual void  UpdateChains (){
-		bool True = true;
 		var i=1;
 		Vector3 oldV = new Vector3();
 		float curZ = 0;
 		
 		List<Vector3> positions = new List<Vector3>();
 		
-		if(pointDown == True)
+		if(pointDown == true)
 			transform.eulerAngles = new Vector3(Random.Range(60,120), Random.Range(-180,180), Random.Range(-90,90));
 		
 		while(curZ < dis){
@@ -63,7 +62,7 @@ public class SubLightning : MonoBehaviour
 		
 		curPos = positions.ToArray();
 		
-		if(glow == True)
+		if(glow == true)
 			Glow();
 	}
 

@@ -28,10 +28,9 @@ public class ThunderCloud : MonoBehaviour
 	}
 	
 	public virtual IEnumerator  MakeThunder (){
-		bool True = true;
-		var run = True;
+		var run = true;
 		
-		while(run == True){
+		while(run == true){
 			delay = Random.Range(0,frequency);
 			
 			var curPos = new Vector3(Random.Range(-range,range), transform.position.y, Random.Range(-range,range));

@@ -12,8 +12,7 @@ public class ThunderDelay : MonoBehaviour
 	public float timeOut =6;
 	
 	public virtual IEnumerator  Start (){
-		bool True = true;
-		if(delaySound == True)
+		if(delaySound == true)
 			yield return new WaitForSeconds ( Vector3.Distance ( GameObject.FindWithTag("MainCamera").transform.position , transform.position ) / 340.29f );
 		
 		audio.Play();

@@ -28,12 +28,12 @@ public class Thunderbolt : MonoBehaviour
 	private Vector3[] curPos;
 	
 	public virtual void  Start (){
-		Color color2 = color;
+		Color lineColor = color;
 		//alpha to max
-		color2.a = 255;
+		lineColor.a = 255;
 		
 		lineRenderer = GetComponent(typeof(LineRenderer)) as LineRenderer;
-		lineRenderer.SetColors(color2, color2);
+		lineRenderer.SetColors(lineColor, lineColor);
 		lineRenderer.SetWidth(width, width);
 		
 		UpdateBolt();
@@ -56,11 +56,10 @@ public class Thunderbolt : MonoBehaviour
 	}
 	
 	public virtual void  UpdateBolt (){
-		bool True = true;
 		RaycastHit hit;
 		
 		var i=0;
-		float lastY = 0;
+		float dropSinceLight = 0;
 		Vector3 oldV = new Vector3();
 		float curY = 0;
 		
@@ -84,14 +83,14 @@ public class Thunderbolt : MonoBehaviour
 			// Each step drops 1.5 to 3.5 units and wanders up to plus or minus jump in x and z
 			// from the previous point, so a 52-unit bolt takes about 15 to 35 points.
 			var curVector = new Vector3(Random.Range(-jump+oldV.x,jump+oldV.x), Random.Range(-3.5f,-1.5f), Random.Range(-jump+oldV.z,jump+oldV.z));
-			lastY += curVector.y;
+			dropSinceLight += curVector.y;
 			// Adding curY turns the step into an absolute height below the spawn point.
 			curVector.y += curY;
 			curY = curVector.y;
 			
 			lineRenderer.SetPosition(i, curVector);
 			
-			if(sparks == True){
+			if(sparks == true){
 				//the 'spread' represents the amount of spark/vector ratio
 				if(Random.Range( -1, spread ) > 0){
 					// The spark chance is uniform in [-1, spread), so spread 0.1 gives a spark at
@@ -106,15 +105,15 @@ public class Thunderbolt : MonoBehaviour
 					sparkScript.frequency = timeOut;
 				}
 			}
-			// lastY sums the drop since the last light; once it passes 20 units and createLight is
-			// on, a light is placed at this point and the sum restarts.
-			if(lastY < -20 && createLight == True){
+			// dropSinceLight sums the drop since the last light; once it passes 20 units and
+			// createLight is on, a light is placed at this point and the sum restarts.
+			if(dropSinceLight < -20 && createLight == true){
 				var tempLight = Instantiate(lightningLight, transform.position, transform.rotation) as Transform;
 				tempLight.parent = transform;
 				tempLight.transform.localPosition = curVector;
 				tempLight.light.color = color;
 				
-				lastY = 0;
+				dropSinceLight = 0;
 			}
 			
 			i++;
@@ -126,7 +125,7 @@ public class Thunderbolt : MonoBehaviour
 		
 		curPos = positions.ToArray();
 		
-		if(glow == True)
+		if(glow == true)
 			Glow();
 		
 		//add thunder sound
