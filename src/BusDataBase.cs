@@ -10,7 +10,7 @@ public class BusDataBase : MonoBehaviour
 	public Vector3[] startVector_Rotation;
 	
 	public Transform camera;
-	SmoothFollow cameraTarget;
+	SmoothFollow smoothFollow;
 	
 	public GameObject Wheels;
 	public GameObject BrakePad;
@@ -41,8 +41,8 @@ public class BusDataBase : MonoBehaviour
 		
 		currentBusIndex = Clone.GetChild(0).gameObject.GetComponent<BusMovement>().BusIndex;
 		
-		cameraTarget = camera.GetComponent<SmoothFollow>();
-		cameraTarget.target = Clone.GetChild(0);
+		smoothFollow = camera.GetComponent<SmoothFollow>();
+		smoothFollow.target = Clone.GetChild(0);
 		
 		AssignComponent();
 	}

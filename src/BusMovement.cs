@@ -241,9 +241,7 @@ public class BusMovement : MonoBehaviour
 			busEngineFaulty_Flag = true;
 		}
 		
-		float velocity = Mathf.Abs(CarSpeed)/gearMaxSpeed[2];
-		
-		gameObject.GetComponent<AudioSource>().pitch = velocity;
+		gameObject.GetComponent<AudioSource>().pitch = Mathf.Abs(CarSpeed)/gearMaxSpeed[2];
 	}
 	
 	

@@ -80,9 +80,7 @@ public class CameraLookAt : MonoBehaviour
 						// Fingers are projected 12 units in front of the camera so their
 						// separation is measured in world units, giving the baseline the pinch is
 						// compared against.
-						Vector3 temp = camera.ScreenToWorldPoint (new Vector3 (myTouch [i].position.x, myTouch [i].position.y, 12f));
-
-						InitialScrollVector [i] = temp;
+						InitialScrollVector [i] = camera.ScreenToWorldPoint (new Vector3 (myTouch [i].position.x, myTouch [i].position.y, 12f));
 						CurrentScrollVector [i] = InitialScrollVector [i];
 
 						Initial_VectorMagnitude = (InitialScrollVector [0] - InitialScrollVector [1]).magnitude;
@@ -91,9 +89,7 @@ public class CameraLookAt : MonoBehaviour
 					} 
 					else if (myTouch [i].phase == TouchPhase.Moved && myTouch [i].fingerId == 1) {
 						
-						Vector3 temp = camera.ScreenToWorldPoint (new Vector3 (myTouch [i].position.x, myTouch [i].position.y, 12f));
-						
-						CurrentScrollVector [i] = temp;
+						CurrentScrollVector [i] = camera.ScreenToWorldPoint (new Vector3 (myTouch [i].position.x, myTouch [i].position.y, 12f));
 						
 						Current_VectorMagnitude = (CurrentScrollVector [0] - CurrentScrollVector [1]).magnitude;
 						
@@ -109,11 +105,9 @@ public class CameraLookAt : MonoBehaviour
 						camera.fieldOfView = fieldOfView;
 						
 						//updating vector
-						temp = camera.ScreenToWorldPoint (new Vector3 (myTouch [i].position.x, myTouch [i].position.y, 12f));
-						
 						// The baseline is reset after each applied change, so each move adds only
 						// the change since the previous one.
-						InitialScrollVector [i] = temp;
+						InitialScrollVector [i] = camera.ScreenToWorldPoint (new Vector3 (myTouch [i].position.x, myTouch [i].position.y, 12f));
 						CurrentScrollVector [i] = InitialScrollVector [i];
 						
 						Initial_VectorMagnitude = (InitialScrollVector [0] - InitialScrollVector [1]).magnitude;

@@ -17,7 +17,7 @@ public class CoinsScript : MonoBehaviour {
 	private int totalCoinsOfPlayer;//total coins of player
 	private Text totalCoinsOfPlayer_Text;//text for total cast on UI
 	private int intermediateCoins;// temporary variable for smooth cash change on the cash UI
-	private bool flag; // flag to check whether income is calculated
+	private bool incomeCalculated; // to check whether income is calculated
 	private int highestIncomeEarn;// this is to store highest incoem made by player
 
 	public static bool totalCoinsOfPlayer_Flag = false; // flag to check when total coins of player is changed , and needed to change on UI
@@ -61,7 +61,7 @@ public class CoinsScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// if level is completed
-		if (LevelComplete.levelCompleted && !flag)
+		if (LevelComplete.levelCompleted && !incomeCalculated)
 		{
 			//calculating totalIncome of player
 			DamageCost = (int)(bus_Script.BusDamage_Cost * (1 - (DamageMetre.currentDamge / DamageMetre.TotalDamage_Allowed))); //damage formula
@@ -79,11 +79,11 @@ public class CoinsScript : MonoBehaviour {
 					if(highestIncomeEarn <= totalIncomeOfPlayer){
 						PlayerPrefs.SetInt("mountainRide_highestIncomeEarnOfLevel" + LevelSelection.levelIndex.ToString (), totalIncomeOfPlayer);
 					}
-			flag = true;
+			incomeCalculated = true;
 		}
 
 		//if game over
-		else if (GameOver.gameOver && !flag)
+		else if (GameOver.gameOver && !incomeCalculated)
 		{
 			DamageCost = bus_Script.BusDamage_Cost;//damage cost
 			totalCoinsOfPlayer = totalCoinsOfPlayer - DamageCost;//subtract damage cost from total coins of player
@@ -94,7 +94,7 @@ public class CoinsScript : MonoBehaviour {
 			}
 			PlayerPrefs.SetInt("mountainRide_totalCoinsOfPlayer", totalCoinsOfPlayer);
 			
-			flag = true;
+			incomeCalculated = true;
 			
 			totalCoinsOfPlayer_Flag = true;
 		}

@@ -74,7 +74,7 @@ public class LevelCompleteUI : MonoBehaviour
 	
 	void Update ()
 	{
-		CoinText.GetComponent<Text>().text = ""+PlayerPrefs.GetInt("mountainRide_totalCoinsOfPlayer");
+		CoinText.text = ""+PlayerPrefs.GetInt("mountainRide_totalCoinsOfPlayer");
 		touchDetection();
 		
 		if(LevelComplete.levelCompleted)
@@ -103,7 +103,7 @@ public class LevelCompleteUI : MonoBehaviour
 	{
 		RaycastHit hit;
 		
-		if( Physics.Raycast( camera.ScreenPointToRay((Vector3)myTouch.position), out hit ) ) 
+		if( Physics.Raycast( camera.ScreenPointToRay(myTouch.position), out hit ) ) 
 		{
 		    if(hit.collider.gameObject.name.Equals("Home"))
 			{

@@ -12,9 +12,9 @@ public class ShowToast : MonoBehaviour {
 				activity.Call ("runOnUiThread", new AndroidJavaRunnable (() => {
 					using (AndroidJavaClass toast = new AndroidJavaClass ("android.widget.Toast")) {
 						AndroidJavaObject text = new AndroidJavaObject ("java.lang.String", toastString);
-						AndroidJavaObject shown = toast.CallStatic<AndroidJavaObject> ("makeText", activity, text, toast.GetStatic<int> ("LENGTH_SHORT"));
+						AndroidJavaObject toastObject = toast.CallStatic<AndroidJavaObject> ("makeText", activity, text, toast.GetStatic<int> ("LENGTH_SHORT"));
 
-						shown.Call ("show");
+						toastObject.Call ("show");
 					}
 				}));
 			}

@@ -14,16 +14,14 @@ public class Splash : MonoBehaviour {
 		if (Application.loadedLevelName == "SplashScene")
 		{
 			Lean.LeanLocalization.Instance.SetLanguage("English");
-			string language = "English";
 			Debug.Log("mainmenu launch");
-			MountainRideMemoryHandler.SetLanguageSelected(language);
+			MountainRideMemoryHandler.SetLanguageSelected("English");
 			Application.LoadLevel ("MainMenu");
 		}
 		else
 		{	
 			Lean.LeanLocalization.Instance.SetLanguage("English");
-			string language = "English";
-			MountainRideMemoryHandler.SetLanguageSelected(language);
+			MountainRideMemoryHandler.SetLanguageSelected("English");
 			Debug.Log("Splash launch");
 			Application.LoadLevel ("SplashScene");
 		}

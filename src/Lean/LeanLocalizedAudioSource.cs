@@ -18,16 +18,16 @@ namespace Lean
 
 		public override void UpdateTranslation(LeanTranslation translation)
 		{
-			var image = GetComponent<AudioSource>();
+			var audioSource = GetComponent<AudioSource>();
 
 			if (translation != null)
 			{
 				// An Object that is not an AudioClip makes the clip null.
-				image.clip = translation.Object as AudioClip;
+				audioSource.clip = translation.Object as AudioClip;
 			}
 			else if (AllowFallback == true)
 			{
-				image.clip = FallbackAudioClip;
+				audioSource.clip = FallbackAudioClip;
 			}
 		}
 	}

@@ -18,16 +18,16 @@ namespace Lean
 
 		public override void UpdateTranslation(LeanTranslation translation)
 		{
-			var image = GetComponent<SpriteRenderer>();
+			var spriteRenderer = GetComponent<SpriteRenderer>();
 
 			if (translation != null)
 			{
 				// An Object that is not a Sprite makes the renderer's sprite null.
-				image.sprite = translation.Object as Sprite;
+				spriteRenderer.sprite = translation.Object as Sprite;
 			}
 			else if (AllowFallback == true)
 			{
-				image.sprite = FallbackSprite;
+				spriteRenderer.sprite = FallbackSprite;
 			}
 		}
 	}

@@ -64,7 +64,7 @@ namespace com.brirevio.ad
 
 		}
 		//监听,仅广告接入时使用
-		public void setListener(string gameObject){
+		public void setListener(string gameObjectName){
 			if (Application.platform == RuntimePlatform.Android) {
 
 				using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
@@ -73,7 +73,7 @@ namespace com.brirevio.ad
 							.CallStatic<AndroidJavaObject> ("getInstance")) {
 
 							Debug.Log ("setListener");
-							ins.Call ("setListener", activity,gameObject);
+							ins.Call ("setListener", activity,gameObjectName);
 						}
 					}  
 				}  
