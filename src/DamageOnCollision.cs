@@ -35,7 +35,7 @@ public class DamageOnCollision : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider collider) {
-		// if the bus passes through bridge then toggle "shadow" change from "light" mode to "dark" mode , this is to reduce shading
+		// if the bus passes through a tunnel's end then toggle inTunnel, which keeps rain and snow off inside
 		if (collider.gameObject.tag == "Tunnel")
 		{
 			WeatherManager.inTunnel = !WeatherManager.inTunnel;

@@ -49,7 +49,7 @@ public class SliderScript : MonoBehaviour {
     float midPoint_Y;    // mid value bw max and minimu value of arrows y local position
 
     public float maxPosition_Y = -3f;      // initial position of slider when started y = -3
-    public float minPosition_Y = -4.66f;   // final position of slider when started x = -4.66
+    public float minPosition_Y = -4.66f;   // final position of slider when started y = -4.66
 
     /// <summary>
     /// True when no single touch is down, letting CheckLimit pull an overshooting drawer back
@@ -427,7 +427,7 @@ public class SliderScript : MonoBehaviour {
         }
     }
 
-    // calculate change in delta_Y value if infoCanSlide is true, which is performed by function ObjectDetection
+    // calculate change in delta_Y value if CanSlide is true, which is performed by function ObjectDetection
     void SlideFunction(Touch myTouch)
     {
         // Only drags that began on the arrow move the drawer.

@@ -1,10 +1,10 @@
 /*
  * Handles terrain for one wheel. Each fixed step it reads the wheel's ground contact and marks the
  * wheel as on road, on rough ground or airborne. It then scales the wheel's friction curves by
- * contact force and a road or grass grip factor, and adds pitch and side-slip torques to the bus
- * body. Each frame it tracks off-road wheels through the shared BusMovement.OffTyre_Count, drains
- * totalDamage_Allowed while the bus moves on rough ground, and mirrors that value into
- * DamageMetre.currentDamge.
+ * contact force and a road or grass grip factor, and adds roll torques from contact force and
+ * side slip to the bus body. Each frame it tracks off-road wheels through the shared
+ * BusMovement.OffTyre_Count, drains totalDamage_Allowed while the bus moves on rough ground, and
+ * mirrors that value into DamageMetre.currentDamge.
  */
 using UnityEngine;
 
@@ -270,7 +270,7 @@ public class TerrainDetector : MonoBehaviour {
 
 
     /// <summary>
-    /// Making Three_DPhysic Movement by adding Pitch, Roll and Yaw
+    /// Making 3D physics movement by adding roll torques about the bus's forward axis
     /// </summary>
     
     void PMI()             // for every wheel, pmi function is executed but through trigger colliders because they are putted at terrain detection part only
@@ -278,10 +278,10 @@ public class TerrainDetector : MonoBehaviour {
 
         if (Wheel.isGrounded)
         {
-            //Pitch
+            //Roll from the contact force
             Vector3 wheelDistance_X = Wheel.transform.position - CentreOfMass.transform.position;     // resolving forces along bus gameObject
             // Offset of the wheel from the centre of mass along the bus's local x axis, used as
-            // the lever arm for the pitch torque.
+            // the lever arm for the roll torque.
             WheelPerpendicularDistance_X = Bus.InverseTransformDirection(wheelDistance_X).x;
             float normalReactionForce = hit.force * WheelPerpendicularDistance_X;
 
@@ -290,7 +290,7 @@ public class TerrainDetector : MonoBehaviour {
             float torqueToAdd_NormalReaction = (-normalReactionForce) * TorqueForce_NormalReacion_MultiPlier;   
             Bus.rigidbody.AddTorque(Bus.transform.forward * torqueToAdd_NormalReaction);     
 
-            //Roll and Yaw   
+            //Roll from the side slip
             Vector3 wheelDistance_Y = hit.point - CentreOfMass.transform.position;    // resolving forces along bus gameObject
             WheelPerpendicularDistance_Y = Bus.InverseTransformDirection(wheelDistance_Y).y;
             
