@@ -1,4 +1,4 @@
-// G11-G23: the driving scene through the host's commands and the game's scripts, then the rules they rest on.
+// The driving scene through the host's commands and the game's scripts, then the rules they rest on.
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -52,7 +52,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G11_BusSpawnsAtLevelStartOrCheckpointAndCameraFollows()
+	public void BusSpawnsAtLevelStartOrCheckpointAndCameraFollows()
 	{
 		Drive(level: 6, bus: 3);
 		var bus = Bus.transform;
@@ -72,7 +72,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G12_PadsWheelAndReverseLeverDrive()
+	public void PadsWheelAndReverseLeverDrive()
 	{
 		Drive();
 		Run("hold GasPad 0.5");
@@ -106,7 +106,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G13_SpeedGearSoundSuspensionAndGameOverOffTheGround()
+	public void SpeedGearSoundSuspensionAndGameOverOffTheGround()
 	{
 		Drive();
 		Run("set WheelRL.WheelCollider.rpm 120", "frames 1");
@@ -128,7 +128,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G14_RoughGroundCollisionsWaterTunnelAndGauge()
+	public void RoughGroundCollisionsWaterTunnelAndGauge()
 	{
 		Drive();
 		Run("set Bus.Rigidbody.velocity 0,0,5", "move Bus 30 0 100", "wait 1");
@@ -158,7 +158,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G15_HudShowsSpeedTimeRouteCoinsAndMap()
+	public void HudShowsSpeedTimeRouteCoinsAndMap()
 	{
 		Drive(level: 9);
 		PlayerPrefs.SetInt("mountainRide_totalCoinsOfPlayer", 250);
@@ -176,7 +176,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G16_CheckpointSavesLevelPositionAndShowsText()
+	public void CheckpointSavesLevelPositionAndShowsText()
 	{
 		Drive(level: 4);
 		Run("move Bus 0 0 120");
@@ -189,7 +189,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G17_LevelCompletePaysSavesCountsAndOffersReward()
+	public void LevelCompletePaysSavesCountsAndOffersReward()
 	{
 		Drive(level: 1, setup: () => PlayerPrefs.SetInt("mountainRide_totalCoinsOfPlayer", 500));
 		Run("wait 1", "set Bus.BusMovement.totalDamage_Allowed 500", "move Bus 0 0 960");
@@ -214,7 +214,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G17_HomeAndPlayAgainLeaveTheCompleteLevel()
+	public void HomeAndPlayAgainLeaveTheCompleteLevel()
 	{
 		Drive();
 		Run("move Bus 0 0 960", "tap Home");
@@ -225,7 +225,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G18_GameOverChargesCostAndCheckpointRewardRespawns()
+	public void GameOverChargesCostAndCheckpointRewardRespawns()
 	{
 		Drive(level: 2, setup: () => PlayerPrefs.SetInt("mountainRide_totalCoinsOfPlayer", 130));
 		Run("move Bus 0 0 120", "move Bus 0 50 120", "frames 1");
@@ -257,7 +257,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G19_PauseCountdownCameraAndHeadlamp()
+	public void PauseCountdownCameraAndHeadlamp()
 	{
 		Drive();
 		Run("tap PauseButton");
@@ -298,7 +298,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G20_HealthOfferStopsTimeAndItsVideoRestoresTheBus()
+	public void HealthOfferStopsTimeAndItsVideoRestoresTheBus()
 	{
 		Drive();
 		var offer = Find("UI").GetComponent<UI_Script>().healthIncreasePrefab;
@@ -326,7 +326,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G21_RepairOnlyInsideTheGarage()
+	public void RepairOnlyInsideTheGarage()
 	{
 		Drive();
 		Run("set Bus.BusMovement.totalDamage_Allowed 400", "frames 1");
@@ -342,7 +342,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G22_NightRollRainsUntilTunnelOrDriverCamera()
+	public void NightRollRainsUntilTunnelOrDriverCamera()
 	{
 		Drive();
 		Assert.False(Find("Rain") != null);
@@ -358,7 +358,7 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void G23_ScenerySurfaceCamerasAndHints()
+	public void ScenerySurfaceCamerasAndHints()
 	{
 		Drive(level: 3, hour: 18, setup: () => MountainRideMemoryHandler.SetLanguageSelected("German"));
 		Assert.True(Find("Stand3") != null && Find("Side2") != null && Find("Side3") != null);

@@ -1,4 +1,4 @@
-// E1-E4: the effects on the bus, in the storm, in the LightningGun scene and on the water.
+// The effects on the bus, in the storm, in the LightningGun scene and on the water.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -15,12 +15,12 @@ public class EffectsTests
 	static (Vector3 force, Vector3 torque) Step()
 	{
 		Body.forceSum = Body.torqueSum = Vector3.zero;
-		Engine.Tick(0.02f);
+		Engine.Tick(Time.fixedDeltaTime);
 		return (Body.forceSum, Body.torqueSum);
 	}
 
 	[Fact]
-	public void E1_AntiRollPushesTheGroundedWheelOfAnAxleWithAnAirborneOne()
+	public void AntiRollPushesTheGroundedWheelOfAnAxleWithAnAirborneOne()
 	{
 		Drive();
 		Assert.Equal((Vector3.zero, Vector3.zero), Step());
@@ -36,7 +36,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void E2_StormDropsBoltsToTheGroundWithSoundLightsAndGlow()
+	public void StormDropsBoltsToTheGroundWithSoundLightsAndGlow()
 	{
 		Drive();
 		RainAtNight();
@@ -75,7 +75,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void E3_LightningGunBeamsReachTheWallSparkLightGlowAndToggle()
+	public void LightningGunBeamsReachTheWallSparkLightGlowAndToggle()
 	{
 		Engine.Reset();
 		Scenes.Register();
@@ -93,7 +93,7 @@ public class EffectsTests
 		{
 			var before = beam2.GetComponent<LineRenderer>().positions.ToList();
 			var last = Named("Spark(Clone)");
-			Engine.Tick(0.02f);
+			Engine.Tick(Time.fixedDeltaTime);
 			Assert.All(last, s => Assert.False(s != null));
 			sparks.AddRange(Named("Spark(Clone)").Select(s => s.transform.parent.name));
 			moved |= !before.SequenceEqual(beam2.GetComponent<LineRenderer>().positions);
@@ -115,7 +115,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void E4_WaterTextureScrollsWithTime()
+	public void WaterTextureScrollsWithTime()
 	{
 		Drive();
 		Run("frames 5");

@@ -1,4 +1,4 @@
-// G2 localization: the Lean scripts on stand-in objects.
+// Localization: the Lean scripts on stand-in objects.
 using Lean;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,7 +26,7 @@ public class LocalizationTests
 		loader.SourceLanguage = "French";
 		loader.Source = new TextAsset("Play = Jouer // button\nno phrase on this line\n");
 		var play = LocalizedText("PlayText", "Play");
-		Engine.Tick(1 / 30f);
+		Engine.Tick(Commands.Frame);
 
 		LeanLocalization.Instance.SetLanguage("French");
 
@@ -56,7 +56,7 @@ public class LocalizationTests
 		var audio = new GameObject("Audio");
 		audio.AddComponent<AudioSource>();
 		audio.AddComponent<LeanLocalizedAudioSource>().PhraseName = "Voice";
-		Engine.Tick(1 / 30f);
+		Engine.Tick(Commands.Frame);
 
 		for (var i = 0; i < 2; i++)
 		{
@@ -79,7 +79,7 @@ public class LocalizationTests
 		var strict = LocalizedText("Strict", "Missing");
 		strict.GetComponent<Text>().text = "Old";
 		var play = LocalizedText("Play", "Play");
-		Engine.Tick(1 / 30f);
+		Engine.Tick(Commands.Frame);
 
 		LeanLocalization.Instance.SetLanguage("Italian");
 		LeanLocalization.Instance.SetLanguage(null);

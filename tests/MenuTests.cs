@@ -1,4 +1,4 @@
-// G1, G3-G10: the menu scenes of examples/Host driven by typed commands, then the rules the jobs rest on.
+// The menu scenes of examples/Host driven by typed commands, then the rules they rest on.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,7 +16,7 @@ public class MenuTests
 	const string LoadIns = "[android] SuperADManager.loadIns(Activity)", Ins = "[android] SuperADManager.Ins(Activity)";
 
 	[Fact]
-	public void G1_IntroThenSplashThenMainMenuInEnglishAndLaterLaunchShowsInterstitial()
+	public void IntroThenSplashThenMainMenuInEnglishAndLaterLaunchShowsInterstitial()
 	{
 		Program.Start();
 		Run("wait 2.2");
@@ -34,7 +34,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G3_LanguageButtonSetsAndSavesItRememberMeSavesAndNextGoesToSplash()
+	public void LanguageButtonSetsAndSavesItRememberMeSavesAndNextGoesToSplash()
 	{
 		Fresh();
 		Load("LanguageSelection");
@@ -57,7 +57,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G4_MainMenuSoundMusicPanelsLinksAndEscapeQuits()
+	public void MainMenuSoundMusicPanelsLinksAndEscapeQuits()
 	{
 		Fresh();
 		Load("MainMenu");
@@ -106,7 +106,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G5_LevelSelectionStartsAtCrossedLevelShowsItsDataAndEscapeGoesToMainMenu()
+	public void LevelSelectionStartsAtCrossedLevelShowsItsDataAndEscapeGoesToMainMenu()
 	{
 		Fresh();
 		PlayerPrefs.SetInt("MountainRide_levelCrossed", 3);
@@ -137,7 +137,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G6_DrawerButtonsAndDragWithinLimitsSettlingOnRelease()
+	public void DrawerButtonsAndDragWithinLimitsSettlingOnRelease()
 	{
 		Fresh();
 		Load("LevelSelection");
@@ -170,7 +170,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G7_ArrowsSlideBusesAndBarsCameraTurnsZoomsAndResetsSelectLoadsGame()
+	public void ArrowsSlideBusesAndBarsCameraTurnsZoomsAndResetsSelectLoadsGame()
 	{
 		Fresh();
 		Load("BusSelection");
@@ -207,7 +207,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G8_BuyingAnUnboughtBusTakesThePriceAndHidesTheLock()
+	public void BuyingAnUnboughtBusTakesThePriceAndHidesTheLock()
 	{
 		Fresh();
 		PlayerPrefs.SetInt("mountainRide_totalCoinsOfPlayer", 1200);
@@ -227,7 +227,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G9_LoadingShowsPleaseWaitAfterThreeSecondsAndLoadsTheSceneWithTheLanguagesClip()
+	public void LoadingShowsPleaseWaitAfterThreeSecondsAndLoadsTheSceneWithTheLanguagesClip()
 	{
 		Fresh();
 		LoadingScreen.loadSceneName = "MainMenu";
@@ -250,7 +250,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void G10_BusSelectionFirstVisitSavesTheKeyLaterVisitShowsInterstitial()
+	public void BusSelectionFirstVisitSavesTheKeyLaterVisitShowsInterstitial()
 	{
 		Fresh();
 		Run("load BusSelection", "wait 0.5");

@@ -24,7 +24,7 @@ public static class Build
 		return c;
 	}
 
-	// A box collider of w x h x 1 on the object; a trigger unless solid.
+	// A box collider of w x h x d on the object; solid unless trigger.
 	public static GameObject Box(this GameObject go, float w = 1, float h = 1, float d = 1, bool trigger = false)
 	{
 		go.Add<BoxCollider>(c => { c.size = new Vector3(w, h, d); c.isTrigger = trigger; });

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-	public const float UX = 1000, MapX = 3000;
+	public const float UiX = 1000, MapX = 3000;
 	static Transform[] busPrefabs;
 	static Transform sparkPrefab, lightPrefab, boltPrefab;
 
@@ -19,11 +19,11 @@ public static partial class Scenes
 	{
 		// First: its Start makes the bus that the other Starts look up.
 		var data = Build.Obj("BusDataBase").Add<BusDataBase>();
-		var uiCam = Build.Camera("UICamera", UX, 0, -10);
+		var uiCam = Build.Camera("UICamera", UiX, 0, -10);
 		uiCam.gameObject.Add<AspectRatio>();
 		// The game-over screen has its own camera, behind the UI camera and looking back, so that the
 		// game-over and level-complete screens (both with a Home and a PlayAgain) never see each other's buttons.
-		var overCam = Build.Camera("GameOverCamera", UX, 0, -20);
+		var overCam = Build.Camera("GameOverCamera", UiX, 0, -20);
 		overCam.transform.localRotation = Quaternion.Euler(0, 180, 0);
 		Engine.RegisterAsset("surfaceMaterial", new Material { name = "surfaceMaterial" });
 		Engine.RegisterAsset("surfaceAlphaMaterial", new Material { name = "surfaceAlphaMaterial", color = new Color(1, 1, 1, 0.5f) });
@@ -65,10 +65,10 @@ public static partial class Scenes
 		map.Add<CityMap>(c => c.camera_Map = mapCam);
 
 		// UI: children 0 and 1 are the control layouts (left and right steering)
-		var ui = Build.Obj("UI", null, UX, 0, 0);
+		var ui = Build.Obj("UI", null, UiX, 0, 0);
 		var layouts = new[] { Controls("LeftControls", ui.transform, 1, uiCam), Controls("RightControls", ui.transform, -1, uiCam) };
 		layouts[1].gameObject.SetActive(false);
-		var respawn = Build.Text("RespawnText", null, null, UX, 1);
+		var respawn = Build.Text("RespawnText", null, null, UiX, 1);
 		var health = Build.Obj("HealthOffer", ui.transform, 0, 0.5f);
 		Build.Text("HealthOfferText", health.transform, null, 0, 1);
 		ui.Add<UI_Script>(s => { s.healthIncreasePrefab = health; s.respawnText = respawn; });
@@ -125,7 +125,7 @@ public static partial class Scenes
 
 		// Game over: 0 screen (Home, PlayAgain), 1 info (0 row with the damage cost text, 1 time text);
 		// facing its camera, so its x runs right to left.
-		var overUI = Build.Obj("GameOverUI", null, UX, 0, -30);
+		var overUI = Build.Obj("GameOverUI", null, UiX, 0, -30);
 		var overScreen = Build.Obj("GameOverScreen", overUI.transform);
 		Build.Button("Home", overScreen.transform, 2, -3, 1.5f, 1);
 		Build.Button("PlayAgain", overScreen.transform, -2, -3, 1.5f, 1);
@@ -138,13 +138,13 @@ public static partial class Scenes
 			g.homeBtn_Sprite = Build.Sprites("Home", 2); g.retryBtn_Sprite = Build.Sprites("PlayAgain", 2);
 		});
 		overUI.transform.localScale = Vector3.zero;
-		var rewardUI = Build.Obj("RewardUI", null, UX, 0, 0);
+		var rewardUI = Build.Obj("RewardUI", null, UiX, 0, 0);
 		Build.Text("RewardOfferText", rewardUI.transform, null, 0, 1);
 		rewardUI.SetActive(false);
 		Build.Obj("GameOver").Add<GameOver>(g => { g.GameOverUI = overUI.transform; g.UI = ui; g.RewardUI = rewardUI; g.respawnText = respawn; });
 
 		// Level complete: 0 screen, its child 0 the buttons Home, PlayAgain, NextLevel, reward100
-		var doneUI = Build.Obj("LevelCompleteUI", null, UX, 0, 0);
+		var doneUI = Build.Obj("LevelCompleteUI", null, UiX, 0, 0);
 		var buttons = Build.Obj("Buttons", Build.Obj("LevelCompleteScreen", doneUI.transform).transform);
 		Build.Button("Home", buttons.transform, -4.5f, -3, 1.5f, 1);
 		Build.Button("PlayAgain", buttons.transform, -1.5f, -3, 1.5f, 1);

@@ -1,5 +1,5 @@
 // The menu scenes: Intro, SplashScene, MainMenu, LanguageSelection, LevelSelection, LoadingScene and
-// BusSelection, each with the scripts that shared/jobs.md places there and what they look up.
+// BusSelection, each with the scripts that run there and what they look up.
 // Touch buttons lie on the z = 0 plane in front of the scene's UI camera at (0, 0, -10), which sees
 // x -8.33..8.33, y -5..5; the showroom in BusSelection lies far below, out of its rays.
 using System.Reflection;

@@ -163,11 +163,11 @@ public static class Commands
 	// A UI button's OnClick: the first component of the object with that public method.
 	public static void Click(GameObject target, string method, string arg)
 	{
-		var m = target.GetComponents<Component>().Select(c => (c, m: c.GetType().GetMethod(method)))
+		var match = target.GetComponents<Component>().Select(c => (c, m: c.GetType().GetMethod(method)))
 			.FirstOrDefault(x => x.m != null);
-		if (m.m == null) throw new ArgumentException(target.name + " has no method " + method);
+		if (match.m == null) throw new ArgumentException(target.name + " has no method " + method);
 		Engine.RunStarts();
-		m.m.Invoke(m.c, m.m.GetParameters().Length == 0 ? null : new object[] { arg });
+		match.m.Invoke(match.c, match.m.GetParameters().Length == 0 ? null : new object[] { arg });
 		Frames(1);
 	}
 

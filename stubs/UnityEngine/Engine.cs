@@ -181,7 +181,7 @@ namespace UnityEngine
 		{
 			if (statics == null)
 			{
-				foreach (var a in System.AppDomain.CurrentDomain.GetAssemblies().ToList())
+				foreach (var a in System.AppDomain.CurrentDomain.GetAssemblies())
 					foreach (var r in a.GetReferencedAssemblies()) System.Reflection.Assembly.Load(r);
 				var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
 				statics = System.AppDomain.CurrentDomain.GetAssemblies()
